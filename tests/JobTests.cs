@@ -188,4 +188,3 @@ public class JobTests
         Assert.Equal(1, PlayerPrefs.GetInt("AdFree"));
     }
 }
-
