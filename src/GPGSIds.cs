@@ -1,4 +1,3 @@
-
 // The game's Google Play Games achievement ids. The real ids come from the Play Console and are not
 // in this project: each constant holds a distinct id in their place.
 public static class GPGSIds
