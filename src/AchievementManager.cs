@@ -243,9 +243,9 @@ public class AchievementManager : MonoBehaviour {
 		AchieveHUD.SetActive (false);
 	}
 
-    public void UnlockAchieve(int id, string namet)
+    public void UnlockAchieve(int id, string achievementKey)
     {
-        PlayerPrefs.SetInt(namet, 1);     
+        PlayerPrefs.SetInt(achievementKey, 1);     
         Names = names[id];
         Descrip = descri[id];
         Icon = icon[id];
